@@ -99,7 +99,7 @@ public class Trigger_Shop_Counter : MonoBehaviour
 		{
 			mat_front.mainTexture = hoodie_no_hammer[0];
 			mat_left.mainTexture = hoodie_no_hammer[1];
-			mat_right.mainTexture = hoodie_no_hammer[2];;
+			mat_right.mainTexture = hoodie_no_hammer[2];
 		}
 
 		//both true
